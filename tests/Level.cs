@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.UI;
+using Xunit;
+
+// The stand-in holds one scene, so the tests run one at a time.
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>
+/// Builds a level as its scene would hold it: the hero with HeroController, the cameras, the
+/// buttons and joysticks, and every object a script's public field names, made once by that name
+/// and shared by every script that names it.
+/// </summary>
+class Level
+{
+	static readonly string[] setWhilePlaying = { "vehicle" };
+	static readonly string[] hiddenAtStart = { "bloodparticles", "blastparticles", "deadgunman", "carcamera", "carcontrols", "notenoughcash", "helibtn" };
+
+	readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject> ();
+	public readonly GameObject hero, buttons, mainCamera, enemy;
+	public readonly HeroController heroController;
+
+	public Level (int index)
+	{
+		Console.SetError (TextWriter.Null);
+		Application.LoadLevel (index);
+		buttons = Named ("mybtns");
+		buttons.tag = "mybtns";
+		for (int i = 0; i < 27; i++)
+			Make ("button " + i, buttons).SetActive (i < 4);
+		GameObject joysticks = Named ("alljoysticks");
+		joysticks.tag = "myjoysticks";
+		for (int i = 0; i < 3; i++)
+			Make ("joystick " + i, joysticks);
+
+		enemy = Make ("Enemy", null, 0, 0, 0, typeof (Animator), typeof (AudioSource));
+		enemy.tag = "Enemy";
+		Box<BoxCollider> (enemy, 0.6f, 2, 0.6f);
+		enemy.AddComponent<NavMeshAgent> ().stoppingDistance = 1;
+		enemy.AddComponent<EnemyController> ().enemylifecount = 3;
+		Make ("body", enemy);
+		Make ("attack sound", enemy, 0, 0, 0, typeof (AudioSource));
+		Fill (enemy.GetComponent<EnemyController> ());
+		enemy.SetActive (false);
+
+		mainCamera = Make ("Main Camera", null, 0, 10, -10, typeof (Camera), typeof (GameDialogs), typeof (herohealth), typeof (EnemySpawner), typeof (EnemySpawner1), typeof (EnemySpawner2), typeof (EnemySpawner4));
+		mainCamera.tag = "MainCamera";
+		Fill (mainCamera.GetComponent<GameDialogs> ());
+		foreach (EnemySpawner spawner in mainCamera.GetComponents<EnemySpawner> ()) {
+			spawner.enabled = false;
+			spawner.enemy = enemy;
+			spawner.spawnpoints = new[] { Make ("spawn point", null, 40, 0, 40).transform };
+		}
+
+		hero = Named ("player");
+		named ["hero"] = hero;
+		hero.tag = "Player";
+		hero.AddComponent<Animator> ();
+		hero.AddComponent<Rigidbody> ().isKinematic = true;
+		Box<CapsuleCollider> (hero, 0.6f, 2, 0.6f);
+		Box<CharacterController> (hero, 0.6f, 2, 0.6f);
+		foreach (string state in new[] { "punch", "attack1", "attack2", "attack4" })
+			hero.GetComponent<Animator> ().stateTags [state] = "Action";
+		heroController = hero.AddComponent<HeroController> ();
+		heroController.raycube = Make ("raycube", hero, 0, 1, 0);
+		string[] limbs = { "rightpunch", "leftpunch", "rightkick", "leftkick" };
+		for (int i = 0; i < 4; i++) {
+			GameObject limb = Named (limbs [i]);
+			limb.transform.SetParent (hero.transform);
+			limb.transform.localPosition = new Vector3 (i % 2 == 0 ? 0.15f : -0.15f, i < 2 ? 1 : 0.3f, 0.6f);
+			limb.AddComponent<AudioSource> ();
+			Box<CapsuleCollider> (limb, 0.5f, 0.5f, 0.5f).enabled = false;
+		}
+		GameObject gun = Named ("gunpick");
+		gun.transform.SetParent (hero.transform);
+		gun.transform.localPosition = new Vector3 (0.3f, 1.2f, 0.4f);
+		gun.AddComponent<LineRenderer> ().enabled = false;
+		gun.AddComponent<TargetDefiner> ().enabled = false;
+		gun.AddComponent<fireController> ();
+		gun.SetActive (false);
+		Named ("gunleft").transform.SetParent (hero.transform);
+		Named ("gunleft").SetActive (false);
+		GameObject pickup = Named ("gundestination");
+		pickup.name = "Gun";
+		pickup.transform.position = new Vector3 (-20, 0, 0);
+		Box<BoxCollider> (pickup, 0.5f, 1, 0.5f);
+		Fill (heroController);
+
+		GameObject carcamera = Named ("carcamera");
+		carcamera.tag = "carcamera";
+		carcamera.AddComponent<Camera> ();
+		carcamera.AddComponent<RCCCarCamera> ();
+		GameObject camera2 = Make ("maincamera2", null, 0, 3, -6, typeof (CameraController));
+		camera2.tag = "maincamera2";
+		Fill (camera2.GetComponent<CameraController> ());
+	}
+
+	public GameObject Button (int index) { return buttons.transform.GetChild (index).gameObject; }
+
+	/// <summary>The scene's object of that name, made the first time it is named.</summary>
+	public GameObject Named (string name)
+	{
+		if (!named.TryGetValue (name, out GameObject go)) {
+			go = named [name] = Make (name);
+			if (name.StartsWith ("destinationpoint"))
+				Marker (go);
+			if (name.StartsWith ("life"))
+				go.AddComponent<Renderer> ();
+			if (Array.IndexOf (hiddenAtStart, name) >= 0)
+				go.SetActive (false);
+		}
+		return go;
+	}
+
+	/// <summary>Gives each unassigned public object field of a script the scene's object of that name.</summary>
+	public void Fill (object script)
+	{
+		foreach (FieldInfo field in script.GetType ().GetFields ()) {
+			if (field.GetValue (script) != null || field.IsStatic || Array.IndexOf (setWhilePlaying, field.Name) >= 0)
+				continue;
+			if (field.FieldType == typeof (GameObject))
+				field.SetValue (script, Named (field.Name));
+			if (field.FieldType == typeof (Transform))
+				field.SetValue (script, Named (field.Name).transform);
+			if (field.FieldType == typeof (TextMesh))
+				field.SetValue (script, Named (field.Name).GetComponent<TextMesh> () ?? Named (field.Name).AddComponent<TextMesh> ());
+			if (field.FieldType == typeof (Material))
+				field.SetValue (script, new Material ());
+		}
+	}
+
+	public static MapMarker Marker (GameObject go)
+	{
+		MapMarker marker = go.AddComponent<MapMarker> ();
+		marker.icon = Make ("icon", null, 0, 0, 0, typeof (Image)).GetComponent<Image> ();
+		return marker;
+	}
+
+	public static GameObject Make (string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, params Type[] components)
+	{
+		GameObject go = new GameObject (name, components);
+		go.transform.SetParent (parent ? parent.transform : null);
+		go.transform.localPosition = new Vector3 (x, y, z);
+		return go;
+	}
+
+	public static T Box<T> (GameObject go, float width, float height, float depth) where T : Collider
+	{
+		T box = go.AddComponent<T> ();
+		box.size = new Vector3 (width, height, depth);
+		box.center = new Vector3 (0, height / 2, 0);
+		return box;
+	}
+}
