@@ -17,34 +17,41 @@ using Xunit;
 /// </summary>
 class Level
 {
-	static readonly string[] setWhilePlaying = { "vehicle" };
-	static readonly string[] hiddenAtStart = { "bloodparticles", "blastparticles", "deadgunman", "carcamera", "carcontrols", "notenoughcash", "helibtn" };
+	static readonly string[] setWhilePlaying = { "vehicle", "playerCar", "target" };
+	static readonly string[] prefabs = { "bloodparticles", "enemyblood", "blastparticles", "deadgunman" };
+	static readonly string[] hiddenAtStart = { "carcamera", "carcontrols", "notenoughcash", "helibtn", "successdialog", "faileddialog" };
+	static readonly string[] vehicleNames = { null, "Red Car", "Green Car", "Hummer Car", "Yellow Car", "White Car", "Red Racing Car", "Tank 1", "Tank 2", "Tank 3", "Tank 4", "Police Car 1", "Police Car 2", "Ambulance", "Police Car 3", "Police Car 4", "Police Heli" };
+	static readonly string[] vehicleFields = { null, "redcar", "greencar", "hummercar", "yellowcar", "whitecar", "redracercar", "t1", "t2", "t3", "t4", "policecar1", "policecar2", "ambulance", "policecar3", "policecar4", "helicopter" };
+	static readonly int[] exitButtons = { 0, 5, 6, 7, 8, 9, 10, 12, 13, 14, 15, 20, 21, 22, 24, 25 };
 
 	readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject> ();
-	public readonly GameObject hero, buttons, mainCamera, enemy;
+	public readonly GameObject hero, buttons, mainCamera, enemy, camera2;
 	public readonly HeroController heroController;
 
 	public Level (int index)
 	{
 		Console.SetError (TextWriter.Null);
 		Application.LoadLevel (index);
-		buttons = Named ("mybtns");
+		buttons = named ["mybtns"] = Make ("mybtns");
 		buttons.tag = "mybtns";
 		for (int i = 0; i < 27; i++)
 			Make ("button " + i, buttons).SetActive (i < 4);
+		named ["helicoptertopersonbtn"] = Button (23);
 		GameObject joysticks = Named ("alljoysticks");
 		joysticks.tag = "myjoysticks";
-		for (int i = 0; i < 3; i++)
-			Make ("joystick " + i, joysticks);
+		named ["joysticks"] = named ["personjoy"] = Make ("joystick 0", joysticks);
+		named ["helijoy1"] = Make ("joystick 1", joysticks);
+		named ["helijoy2"] = Make ("joystick 2", joysticks);
+		named ["policecae3"] = Named ("policecar3");
 
 		enemy = Make ("Enemy", null, 0, 0, 0, typeof (Animator), typeof (AudioSource));
 		enemy.tag = "Enemy";
 		Box<BoxCollider> (enemy, 0.6f, 2, 0.6f);
 		enemy.AddComponent<NavMeshAgent> ().stoppingDistance = 1;
 		enemy.AddComponent<EnemyController> ().enemylifecount = 3;
+		enemy.GetComponent<EnemyController> ().bloodparticles = Named ("enemyblood");
 		Make ("body", enemy);
 		Make ("attack sound", enemy, 0, 0, 0, typeof (AudioSource));
-		Fill (enemy.GetComponent<EnemyController> ());
 		enemy.SetActive (false);
 
 		mainCamera = Make ("Main Camera", null, 0, 10, -10, typeof (Camera), typeof (GameDialogs), typeof (herohealth), typeof (EnemySpawner), typeof (EnemySpawner1), typeof (EnemySpawner2), typeof (EnemySpawner4));
@@ -93,13 +100,67 @@ class Level
 		GameObject carcamera = Named ("carcamera");
 		carcamera.tag = "carcamera";
 		carcamera.AddComponent<Camera> ();
-		carcamera.AddComponent<RCCCarCamera> ();
-		GameObject camera2 = Make ("maincamera2", null, 0, 3, -6, typeof (CameraController));
+		Fill (carcamera.AddComponent<RCCCarCamera> ());
+		camera2 = Make ("maincamera2", null, 0, 3, -6, typeof (CameraController));
 		camera2.tag = "maincamera2";
 		Fill (camera2.GetComponent<CameraController> ());
 	}
 
 	public GameObject Button (int index) { return buttons.transform.GetChild (index).gameObject; }
+
+	/// <summary>
+	/// Vehicle n (its carcount): the traffic copy, named as the probe knows it, and the drivable
+	/// copy, hidden, with its CarController or HelicopterController; returns the drivable copy.
+	/// </summary>
+	public GameObject Vehicle (int n)
+	{
+		GameObject dummy = Named (vehicleFields [n] + "dummy");
+		dummy.name = vehicleNames [n];
+		dummy.transform.position = new Vector3 (10 * n, 0, 20);
+		Box<BoxCollider> (dummy, 2, 1.5f, 4);
+		dummy.AddComponent<CharterScript> ();
+		Marker (dummy);
+		GameObject drivable = Named (vehicleFields [n]);
+		drivable.tag = "CPlayer";
+		Box<BoxCollider> (drivable, 2, 1.5f, 4);
+		drivable.AddComponent<Rigidbody> ();
+		Make ("exit point", drivable, -2, 0, 0);
+		if (n == 16) {
+			HelicopterController heli = drivable.AddComponent<HelicopterController> ();
+			heli.raycube = Make ("heli raycube", drivable, 0, 0.5f, 0);
+			Fill (heli);
+		} else {
+			CarController car = drivable.AddComponent<CarController> ();
+			car.car = drivable;
+			car.redcardummy = dummy;
+			car.peronbtn = Button (exitButtons [n]);
+			Fill (car);
+		}
+		drivable.SetActive (false);
+		return drivable;
+	}
+
+	/// <summary>Puts the hero 0.5 in front of the target's box, facing it.</summary>
+	public void Face (GameObject target)
+	{
+		hero.transform.position = target.transform.position + new Vector3 (0, 0, -2.5f);
+		hero.transform.rotation = Quaternion.identity;
+	}
+
+	public GameObject Enemy (float x, float z)
+	{
+		return (GameObject)UnityEngine.Object.Instantiate (enemy, new Vector3 (x, 0, z), Quaternion.identity);
+	}
+
+	public static bool Shown (params GameObject[] objects)
+	{
+		return Array.TrueForAll (objects, go => go.activeSelf);
+	}
+
+	public static bool Hidden (params GameObject[] objects)
+	{
+		return Array.TrueForAll (objects, go => !go.activeSelf);
+	}
 
 	/// <summary>The scene's object of that name, made the first time it is named.</summary>
 	public GameObject Named (string name)
@@ -110,7 +171,22 @@ class Level
 				Marker (go);
 			if (name.StartsWith ("life"))
 				go.AddComponent<Renderer> ();
-			if (Array.IndexOf (hiddenAtStart, name) >= 0)
+			if (name.StartsWith ("person")) {
+				go.AddComponent<CharterScript> ().enabled = false;
+				go.AddComponent<charterscript2> ().enabled = false;
+				go.AddComponent<Animation> ();
+				go.AddComponent<Animator> ();
+			}
+			if (name == "map") {
+				GameObject mask = Make ("mask", go, 0, 0, 0, typeof (Image));
+				GameObject frame = Make ("frame", mask, 0, 0, 0, typeof (Image));
+				Make ("roads", frame);
+				Make ("player icon", frame, 0, 0, 0, typeof (Image));
+				Make ("arrow", mask, 0, 0, 0, typeof (Image));
+			}
+			if (Array.IndexOf (prefabs, name) >= 0)
+				go.tag = name;
+			if (Array.IndexOf (hiddenAtStart, name) >= 0 || Array.IndexOf (prefabs, name) >= 0)
 				go.SetActive (false);
 		}
 		return go;
