@@ -106,8 +106,7 @@ public class HeroTests
 		Assert.True (Level.Shown (heli, level.Named ("helijoy1"), level.Named ("helijoy2")));
 		Assert.True (Level.Hidden (dummy, level.hero, level.Named ("joysticks"), level.Named ("helibtn")));
 		Assert.Equal (14, HeroController.vehicletaken);
-		Vector3 behind = heli.transform.position - heli.transform.forward * 6 + Vector3.up * 3;
-		Assert.True (Vector3.Distance (level.camera2.transform.position, behind) < 0.01f);
+		Assert.True (level.CameraFollows (heli));
 	}
 
 	[Fact]

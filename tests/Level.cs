@@ -18,7 +18,7 @@ using Xunit;
 class Level
 {
 	static readonly string[] setWhilePlaying = { "vehicle", "playerCar", "target" };
-	static readonly string[] prefabs = { "bloodparticles", "enemyblood", "blastparticles", "deadgunman" };
+	static readonly string[] prefabs = { "bloodparticles", "enemyblood", "blastparticles", "blast", "deadgunman" };
 	static readonly string[] hiddenAtStart = { "carcamera", "carcontrols", "notenoughcash", "helibtn", "successdialog", "faileddialog" };
 	static readonly string[] vehicleNames = { null, "Red Car", "Green Car", "Hummer Car", "Yellow Car", "White Car", "Red Racing Car", "Tank 1", "Tank 2", "Tank 3", "Tank 4", "Police Car 1", "Police Car 2", "Ambulance", "Police Car 3", "Police Car 4", "Police Heli" };
 	static readonly string[] vehicleFields = { null, "redcar", "greencar", "hummercar", "yellowcar", "whitecar", "redracercar", "t1", "t2", "t3", "t4", "policecar1", "policecar2", "ambulance", "policecar3", "policecar4", "helicopter" };
@@ -121,7 +121,7 @@ class Level
 		dummy.AddComponent<CharterScript> ();
 		Marker (dummy);
 		GameObject drivable = Named (vehicleFields [n]);
-		drivable.tag = "CPlayer";
+		drivable.tag = n == 16 ? "heli" : "CPlayer";
 		Box<BoxCollider> (drivable, 2, 1.5f, 4);
 		drivable.AddComponent<Rigidbody> ();
 		Make ("exit point", drivable, -2, 0, 0);
@@ -130,6 +130,8 @@ class Level
 			heli.raycube = Make ("heli raycube", drivable, 0, 0.5f, 0);
 			Fill (heli);
 		} else {
+			if (n >= 7 && n <= 10)
+				Make ("barrel", drivable, 0, 1, 0, typeof (fireController));
 			CarController car = drivable.AddComponent<CarController> ();
 			car.car = drivable;
 			car.redcardummy = dummy;
@@ -138,6 +140,34 @@ class Level
 		}
 		drivable.SetActive (false);
 		return drivable;
+	}
+
+	/// <summary>Faces vehicle n and enters it, as the probe and the enter button do; returns the drivable copy.</summary>
+	public GameObject Drive (int n)
+	{
+		GameObject drivable = Vehicle (n);
+		Face (Named (vehicleFields [n] + "dummy"));
+		Frames.Run (0.1f);
+		hero.SendMessage (n == 16 ? "HeliCopterPick" : "CarButton");
+		Frames.Run (0.2f);
+		return drivable;
+	}
+
+	/// <summary>A new box of that name and tag at the offset from the object, touched from the next frame on.</summary>
+	public static GameObject Obstacle (GameObject near, string name, string tag, float x, float y, float z)
+	{
+		Vector3 at = near.transform.position;
+		GameObject obstacle = Make (name, null, at.x + x, at.y + y, at.z + z);
+		obstacle.tag = tag;
+		Box<BoxCollider> (obstacle, 1, 1, 1);
+		return obstacle;
+	}
+
+	/// <summary>Whether the on-foot camera sits behind and above the target, as CameraController puts it.</summary>
+	public bool CameraFollows (GameObject target)
+	{
+		Vector3 behind = target.transform.position - target.transform.forward * 6 + Vector3.up * 3;
+		return Vector3.Distance (camera2.transform.position, behind) < 0.01f;
 	}
 
 	/// <summary>Puts the hero 0.5 in front of the target's box, facing it.</summary>
