@@ -17,11 +17,11 @@ using Xunit;
 /// </summary>
 class Level
 {
-	static readonly string[] setWhilePlaying = { "vehicle", "playerCar", "target" };
+	static readonly string[] setWhilePlaying = { "vehicle", "playerCar", "target", "Enemy_1", "Enemy_2", "Enemy_3" };
 	static readonly string[] prefabs = { "bloodparticles", "enemyblood", "blastparticles", "blast", "deadgunman" };
 	static readonly string[] hiddenAtStart = { "carcamera", "carcontrols", "notenoughcash", "helibtn", "successdialog", "faileddialog" };
 	static readonly string[] vehicleNames = { null, "Red Car", "Green Car", "Hummer Car", "Yellow Car", "White Car", "Red Racing Car", "Tank 1", "Tank 2", "Tank 3", "Tank 4", "Police Car 1", "Police Car 2", "Ambulance", "Police Car 3", "Police Car 4", "Police Heli" };
-	static readonly string[] vehicleFields = { null, "redcar", "greencar", "hummercar", "yellowcar", "whitecar", "redracercar", "t1", "t2", "t3", "t4", "policecar1", "policecar2", "ambulance", "policecar3", "policecar4", "helicopter" };
+	public static readonly string[] vehicleFields = { null, "redcar", "greencar", "hummercar", "yellowcar", "whitecar", "redracercar", "t1", "t2", "t3", "t4", "policecar1", "policecar2", "ambulance", "policecar3", "policecar4", "helicopter" };
 	static readonly int[] exitButtons = { 0, 5, 6, 7, 8, 9, 10, 12, 13, 14, 15, 20, 21, 22, 24, 25 };
 
 	readonly Dictionary<string, GameObject> named = new Dictionary<string, GameObject> ();
