@@ -9,7 +9,6 @@ namespace UnityEngine
 
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-		public static Vector3 zero { get { return new Vector3 (0, 0, 0); } }
 		public static Vector3 up { get { return new Vector3 (0, 1, 0); } }
 		public static Vector3 down { get { return new Vector3 (0, -1, 0); } }
 		public static Vector3 left { get { return new Vector3 (-1, 0, 0); } }
@@ -18,7 +17,7 @@ namespace UnityEngine
 
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y + z * z); } }
 
-		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
+		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : new Vector3 (0, 0, 0); } }
 
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -89,7 +88,7 @@ namespace UnityEngine
 		static float Degrees (double radians) { return Mathf.Repeat ((float)(radians * 180 / Math.PI), 360); }
 
 		/// <summary>The rotation that looks along forward with the world's up kept up.</summary>
-		public static Quaternion LookRotation (Vector3 forward)
+		internal static Quaternion LookRotation (Vector3 forward)
 		{
 			Vector3 z = forward.normalized;
 			Vector3 x = Vector3.Cross (Vector3.up, z).normalized;

@@ -49,10 +49,9 @@ namespace UnityEngine
 	{
 		public bool isKinematic;
 		public Vector3 velocity;
-		public float mass = 1;
 
-		/// <summary>A force over one physics step of 0.02 s.</summary>
-		public void AddForce (Vector3 force) { velocity += force / mass * 0.02f; }
+		/// <summary>A force over one physics step of 0.02 s, on a mass of 1.</summary>
+		public void AddForce (Vector3 force) { velocity += force * 0.02f; }
 	}
 
 	public struct Ray { }
@@ -61,7 +60,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point;
-		public float distance;
 
 		public Transform transform { get { return collider.transform; } }
 	}
@@ -76,7 +74,6 @@ namespace UnityEngine
 	public class ControllerColliderHit
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
 	}
 
@@ -101,7 +98,7 @@ namespace UnityEngine
 				if (miss || (hitInfo.collider != null && near >= nearest))
 					continue;
 				nearest = near;
-				hitInfo = new RaycastHit { collider = collider, point = origin + d * near, distance = near };
+				hitInfo = new RaycastHit { collider = collider, point = origin + d * near };
 			}
 			return hitInfo.collider != null;
 		}

@@ -10,11 +10,11 @@ namespace UnityEngine
 		internal List<Transform> children = new List<Transform> ();
 
 		public Vector3 localPosition;
-		public Quaternion localRotation = Quaternion.identity;
+		internal Quaternion localRotation = Quaternion.identity;
 
 		internal Transform () { }
 
-		public Transform parent { get { return parentTransform; } set { SetParent (value); } }
+		public Transform parent { get { return parentTransform; } }
 
 		/// <summary>Keeps the world position and rotation, as Unity does by default.</summary>
 		public void SetParent (Transform newParent)
@@ -29,8 +29,6 @@ namespace UnityEngine
 			position = worldPosition;
 			rotation = worldRotation;
 		}
-
-		public int childCount { get { return children.Count; } }
 
 		public Transform GetChild (int index) { return children [index]; }
 
