@@ -88,7 +88,8 @@ static class Program
 		heroController.gunpick = Hidden (Make ("drawn gun", hero.transform, 0.3f, 1.2f, 0.4f, typeof (LineRenderer), typeof (TargetDefiner), typeof (fireController)));
 		heroController.bloodparticles = blood;
 		heroController.KilledEnemies = Make ("kills", null, 0, 0, 0, typeof (TextMesh)).GetComponent<TextMesh> ();
-		heroController.btns = buttons;
+		// Not mybtns itself: HeroController looks mybtns up by tag every frame, also after LevelComplete.
+		heroController.btns = Make ("controls", null, 0, 0, 0);
 		heroController.joysticks = joysticks;
 		heroController.pasuebtn = Make ("pause", null, 0, 0, 0);
 		heroController.helibtn = Hidden (Make ("heli button", null, 0, 0, 0));
@@ -146,7 +147,7 @@ static class Program
 				Console.WriteLine ("Kill {0} after {1} punches: the kill count shows {2}, hero damage {3:F1}.", kills, presses, heroController.KilledEnemies.text, mainCamera.GetComponent<herohealth> ().lifecount);
 			}
 		}
-		Console.WriteLine ("Level complete: buttons {0}, success dialog {1}, Time.timeScale {2}.", Shown (buttons), Shown (dialogs.successdialog), Time.timeScale);
+		Console.WriteLine ("Level complete: controls {0}, success dialog {1}, Time.timeScale {2}.", Shown (heroController.btns), Shown (dialogs.successdialog), Time.timeScale);
 	}
 
 	static string Shown (GameObject go) { return go.activeInHierarchy ? "shown" : "hidden"; }

@@ -34,15 +34,11 @@ namespace UnityEngine
 					script.Call ("Start", null);
 				}
 			Physics.Step ();
-			foreach (MonoBehaviour script in Scripts ())
-				if (script.started && Live (script))
-					script.Call ("Update", null);
+			Send ("Update");
 			foreach (Coroutine coroutine in coroutines.ToArray ())
 				if (coroutines.Contains (coroutine) && coroutine.Ready && !coroutine.Step ())
 					coroutines.Remove (coroutine);
-			foreach (MonoBehaviour script in Scripts ())
-				if (script.started && Live (script))
-					script.Call ("LateUpdate", null);
+			Send ("LateUpdate");
 			foreach ((Object obj, double due) in destroys.ToArray ()) {
 				if (due > time)
 					continue;
@@ -61,6 +57,14 @@ namespace UnityEngine
 		{
 			for (int i = (int)Math.Round (seconds / Step); i > 0; i--)
 				Frame (Step);
+		}
+
+		/// <summary>Calls the message on every started script that is enabled on an active object.</summary>
+		static void Send (string message)
+		{
+			foreach (MonoBehaviour script in Scripts ())
+				if (script.started && Live (script))
+					script.Call (message, null);
 		}
 
 		static List<MonoBehaviour> Scripts ()
