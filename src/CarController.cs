@@ -70,8 +70,8 @@ public class CarController : MonoBehaviour {
 	/// </summary>
 	public static int KilledEnemyCount;
 	/// <summary>
-	/// Static, so the value outlives this component. Start does not reset it; only the destination
-	/// handlers write it, with 1, 2 or 3 for the stage reached.
+	/// Static, so the value outlives this component. HeroController.Start resets it to 0 at level
+	/// start; the destination handlers write it, with 1, 2 or 3 for the stage reached.
 	/// </summary>
 	public static int destinationcount = 0;
 

@@ -230,10 +230,8 @@ public class HelicopterController : MonoBehaviour {
 					player.transform.position = new Vector3(newhelidummy.transform.position.x + 1,newhelidummy.transform.position.y - 1,newhelidummy.transform.position.z+2);
 					alljoysticks.SetActive(true);
 					GameObject.FindWithTag("myjoysticks").transform.GetChild (0).gameObject.SetActive(true);
-					// Unlike the other three destination paths, landing onto the destination turns
-					// on all three joystick children.
-					GameObject.FindWithTag("myjoysticks").transform.GetChild (1).gameObject.SetActive(true);
-					GameObject.FindWithTag("myjoysticks").transform.GetChild (2).gameObject.SetActive(true);
+					GameObject.FindWithTag("myjoysticks").transform.GetChild (1).gameObject.SetActive(false);
+					GameObject.FindWithTag("myjoysticks").transform.GetChild (2).gameObject.SetActive(false);
 					GameObject.FindWithTag("mybtns").transform.GetChild (0).gameObject.SetActive(true); 
 					GameObject.FindWithTag("mybtns").transform.GetChild (1).gameObject.SetActive(true);
 					GameObject.FindWithTag("mybtns").transform.GetChild (2).gameObject.SetActive(true);

@@ -98,6 +98,7 @@ public class HeroController : MonoBehaviour
 
         carcount = 0;
         vehicletaken = 0;
+        CarController.destinationcount = 0;
 
 		aniControl = false;
 		animator = GetComponent<Animator>();

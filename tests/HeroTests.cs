@@ -71,7 +71,6 @@ public class HeroTests
 	[Fact]
 	public void CarButtonOnAMissionCarShowsTheNextDestinationAndSwapsLater ()
 	{
-		CarController.destinationcount = 1;
 		Level level = new Level (6);
 		GameObject car = level.Vehicle (5), dummy = level.Named ("whitecardummy");
 		GameObject[] points = { level.Named ("destinationpoint"), level.Named ("destinationpoint2"), level.Named ("destinationpoint3") };
@@ -81,12 +80,29 @@ public class HeroTests
 		level.Face (dummy);
 		Frames.Run (0.1f);
 		HeroController.ispointing = false;
+		CarController.destinationcount = 1;
 		level.hero.SendMessage ("CarButton");
 		Assert.False (dummy.GetComponent<MapMarker> ().isActive);
 		Assert.True (Level.Shown (points [1], dummy, level.hero, level.Button (9)));
 		Assert.True (Level.Hidden (points [0], points [2], car));
 		Frames.Run (0.12f);
 		Assert.True (Level.Hidden (dummy, level.hero) && car.activeSelf && HeroController.ispointing);
+	}
+
+	[Fact]
+	public void AMissionLevelPlayedAfterAnotherStartsAtItsFirstDestination ()
+	{
+		Level level = new Level (4);
+		Level.Obstacle (level.Drive (1), "destination 3", "destination", 0, 0, 0);
+		Frames.Run (0.04f);
+		Assert.Equal (3, CarController.destinationcount);
+		level = new Level (6);
+		level.Vehicle (5);
+		level.Named ("destinationpoint").SetActive (false);
+		level.Face (level.Named ("whitecardummy"));
+		Frames.Run (0.1f);
+		level.hero.SendMessage ("CarButton");
+		Assert.True (level.Named ("destinationpoint").activeSelf);
 	}
 
 	[Fact]

@@ -201,9 +201,9 @@ public class VehicleTests
 		// vehicle, its mission level, destinationcount, then whether its marker is back on
 		int[,] cases = { { 2, 10, 0, 1 }, { 3, 10, 1, 1 }, { 5, 6, 2, 1 }, { 5, 9, 1, 1 }, { 6, 4, 0, 1 }, { 13, 7, 2, 1 }, { 13, 7, 3, 0 }, { 2, 3, 0, 0 } };
 		for (int i = 0; i < cases.GetLength (0); i++) {
-			CarController.destinationcount = cases [i, 2];
 			Level level = new Level (cases [i, 1]);
 			GameObject car = level.Drive (cases [i, 0]);
+			CarController.destinationcount = cases [i, 2];
 			MapMarker marker = car.GetComponent<CarController> ().redcardummy.GetComponent<MapMarker> ();
 			marker.isActive = false;
 			car.SendMessage ("PersonBtn");
@@ -331,6 +331,12 @@ public class VehicleTests
 		Assert.True (Level.Shown (parked, level.hero, level.Named ("alljoysticks"), level.Named ("personjoy"), level.Button (0), level.Button (3), level.Button (16), level.Named ("allbuttons")));
 		Assert.True (Level.Hidden (heli, level.Named ("helijoy1"), level.Named ("helijoy2"), level.Button (9)));
 		Assert.True (level.CameraFollows (level.hero));
+		level = new Level (16);
+		heli = level.Drive (16);
+		destination = Level.Obstacle (heli, "landing", "destination", 0, -1, 0);
+		Frames.Run (0.04f);
+		Assert.True (destination == null && level.hero.activeSelf && level.Named ("personjoy").activeSelf);
+		Assert.True (Level.Hidden (heli, level.Named ("helijoy1"), level.Named ("helijoy2")));
 		level = new Level (17);
 		heli = level.Drive (16);
 		Level.Obstacle (heli, "landing", "destination", 0, -1, 0);
