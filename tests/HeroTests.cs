@@ -97,11 +97,8 @@ public class HeroTests
 		Frames.Run (0.04f);
 		Assert.Equal (3, CarController.destinationcount);
 		level = new Level (6);
-		level.Vehicle (5);
 		level.Named ("destinationpoint").SetActive (false);
-		level.Face (level.Named ("whitecardummy"));
-		Frames.Run (0.1f);
-		level.hero.SendMessage ("CarButton");
+		level.Drive (5);
 		Assert.True (level.Named ("destinationpoint").activeSelf);
 	}
 
