@@ -100,9 +100,8 @@ public class CarController : MonoBehaviour {
 		if (Application.loadedLevel == 14) 
 		{
 			KilledEnemies.text = KilledEnemyCount.ToString ();
-			// This condition stays true on every later frame, so LevelComplete is started again
-			// each frame. The Time.timeScale = 0 at its end is what stops new frames from reaching
-			// this point.
+			// This condition stays true on every later frame; LevelComplete stops Update, so it
+			// starts only once.
 			if (KilledEnemyCount >= 20)
 			{
 				StartCoroutine ("LevelComplete");
@@ -739,11 +738,12 @@ public class CarController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Start of the success flow. Because the 0.01 s and 2 s waits need scaled time, any copies
-	/// started again before the pause cannot run past the pause.
+	/// Start of the success flow. Update stops at once, so the level 14 kill check cannot start it
+	/// again on later frames.
 	/// </summary>
 	IEnumerator LevelComplete()
 	{
+		enabled = false;
 		yield return new WaitForSeconds(0.01f);
 		allbuttons.SetActive (false);
 		alljoysticks.SetActive (false);

@@ -72,8 +72,6 @@ public class HelicopterController : MonoBehaviour {
 			{
 				print (hit.collider.name + " FrontRay Hit With");
 				GameObject particleeffect = (GameObject)Instantiate(blast, raycube.transform.position, raycube.transform.rotation);
-				// Nothing stops a crash from being detected on later frames too, so several blasts
-				// and levelfailed coroutines can start before timeScale reaches zero.
 				StartCoroutine(levelfailed());
 
 			}
@@ -107,8 +105,7 @@ public class HelicopterController : MonoBehaviour {
 					helicopter.SetActive(false);
 				}
 				if(Application.loadedLevel == 17) {
-					// Started by name so it can be found by string; the ray keeps hitting each
-					// frame, so this can start more than once.
+					// Started by name so it can be found by string.
 					StartCoroutine("LevelComplete");
 				}
 			}
@@ -272,9 +269,11 @@ public class HelicopterController : MonoBehaviour {
 
 	/// <summary>
 	/// Hides every control first so input stops during the explosion, then after one second shows
-	/// the failed dialog and freezes time.
+	/// the failed dialog and freezes time. Update stops at once, so the ray that keeps hitting the
+	/// obstacle does not blast and fail again on each frame.
 	/// </summary>
 	IEnumerator levelfailed() {
+		enabled = false;
 		yield return new WaitForSeconds(0.1f);
 		racecontrols.SetActive(false);
 		pbtn.SetActive(false);
@@ -321,7 +320,11 @@ public class HelicopterController : MonoBehaviour {
 		helicopter.SetActive(false);
 	}
 		
+	/// <summary>
+	/// Update stops at once, so the ray that keeps hitting the destination starts this only once.
+	/// </summary>
 	IEnumerator LevelComplete() {
+		enabled = false;
 		yield return new WaitForSeconds(0.01f);
 		allbuttons.SetActive (false);
 		alljoysticks.SetActive (false);

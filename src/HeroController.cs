@@ -418,9 +418,8 @@ public class HeroController : MonoBehaviour
             GetComponent<Animator>().SetBool("isReact", false);
             GetComponent<Animator>().SetBool("isidle", true);
 
-            // This condition stays true on every later frame, so a new LevelComplete coroutine
-            // starts each frame until the first one sets timeScale to 0. WaitForSeconds uses
-            // scaled time, so the copies started after that never get past their first wait.
+            // This condition stays true on every later frame; LevelComplete stops Update, so it
+            // starts only once.
             StartCoroutine("LevelComplete");
         }
 
@@ -1782,10 +1781,12 @@ public class HeroController : MonoBehaviour
 
     /// <summary>
     /// Timeline: the HUD is hidden after 0.01 s, the success dialog shows 2 s later, and then the
-    /// game is frozen with timeScale 0.
+    /// game is frozen with timeScale 0. Update stops at once, so the kill targets that stay
+    /// reached start this only once.
     /// </summary>
     IEnumerator LevelComplete()
     {
+        enabled = false;
         yield return new WaitForSeconds(0.01f);
 
         btns.SetActive(false);

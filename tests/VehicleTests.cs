@@ -294,7 +294,7 @@ public class VehicleTests
 			GameObject heli = level.Drive (16);
 			Level.Obstacle (heli, "tower", "building", rays [i, 0], rays [i, 1], rays [i, 2]);
 			Frames.Run (0.04f);
-			Assert.NotEmpty (GameObject.FindGameObjectsWithTag ("blast"));
+			Assert.Single (GameObject.FindGameObjectsWithTag ("blast"));
 			Frames.Run (1.2f);
 			Assert.True (level.Named ("faileddialog").activeSelf && Level.Hidden (level.Named ("racecontrols"), level.Named ("allbuttons")));
 		}
