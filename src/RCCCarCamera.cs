@@ -247,7 +247,7 @@ public class RCCCarCamera : MonoBehaviour
         // Aims slightly above the car's pivot by heightOffset rather than at its origin.
         transform.LookAt(new Vector3(playerCar.position.x, playerCar.position.y + heightOffset, playerCar.position.z));
 
-        // The stored tilt may reach ±35 but the applied roll is clamped to ±10 degrees.
-        transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, Mathf.Clamp(tiltAngle, -10f, 10f));
+        // The stored tilt may reach ±35 but the applied roll is clamped to ±maximumTilt degrees.
+        transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, Mathf.Clamp(tiltAngle, -maximumTilt, maximumTilt));
     }
 }

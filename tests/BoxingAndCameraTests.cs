@@ -124,7 +124,7 @@ public class BoxingAndCameraTests
 		body.velocity = new Vector3 (50, 0, 0);
 		Frames.Run (4f);
 		Assert.Equal (70, camera.GetComponent<Camera> ().fieldOfView, 3);
-		Assert.Equal (10, camera.transform.eulerAngles.z, 1);
+		Assert.Equal (chase.maximumTilt, camera.transform.eulerAngles.z, 1);
 		body.velocity = new Vector3 (0, 0, -5);
 		Frames.Run (4f);
 		Assert.True (camera.transform.position.z > car.transform.position.z + 7);
