@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Boxing (HeroAttackController's A1 to A3) and the cameras (R1 to R4).</summary>
+/// <summary>Boxing (HeroAttackController) and the cameras.</summary>
 public class BoxingAndCameraTests
 {
 	/// <summary>A boxing level: the boxer with its ray cube, and Enemy1 one step in front. The on-foot hero stands aside.</summary>

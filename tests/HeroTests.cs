@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The hero on foot: HeroController's jobs H1 to H11 and the rules they rest on.</summary>
+/// <summary>The hero on foot: HeroController's jobs and the rules they rest on.</summary>
 public class HeroTests
 {
 	[Fact]

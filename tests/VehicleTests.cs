@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Driving and flying: CarController's jobs C1 to C7, HelicopterController's K1 to K5, and their rules.</summary>
+/// <summary>Driving and flying: the jobs of CarController and HelicopterController, and their rules.</summary>
 public class VehicleTests
 {
 	// Obstacles ahead of the helicopter, left, right and below, each in reach of its ray.
