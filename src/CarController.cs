@@ -461,7 +461,7 @@ public class CarController : MonoBehaviour {
 			destinationpoint.GetComponent<MapMarker>().isActive = false;
 			// The car is snapped to the park position and made kinematic, so physics cannot move
 			// it while the scene plays. The DriveCar coroutines turn physics back on.
-			car.transform.position=new Vector3(parkpos.transform.position.x,parkpos.transform.position.y,parkpos.transform.position.z);
+			car.transform.position=parkpos.transform.position;
 			car.transform.rotation=parkpos.transform.rotation;
 			destinationpoint.SetActive(false);
 			// Destroy nulls the reference, which is why Update guards destinationpoint. The
@@ -488,7 +488,7 @@ public class CarController : MonoBehaviour {
 		{
 			destinationcount=1;
 			destinationpoint.GetComponent<MapMarker>().isActive = false;
-			car.transform.position=new Vector3(parkpos.transform.position.x,parkpos.transform.position.y,parkpos.transform.position.z);
+			car.transform.position=parkpos.transform.position;
 			car.transform.rotation=parkpos.transform.rotation;
 			Destroy(destinationpoint);
 			car.GetComponent<Rigidbody>().isKinematic=true;	
@@ -501,7 +501,7 @@ public class CarController : MonoBehaviour {
 		{
 			destinationcount=1;
 			destinationpoint.GetComponent<MapMarker>().isActive = false;
-			car.transform.position=new Vector3(parkpos.transform.position.x,parkpos.transform.position.y,parkpos.transform.position.z);
+			car.transform.position=parkpos.transform.position;
 			car.transform.rotation=parkpos.transform.rotation;
 			Destroy(destinationpoint);
 			car.GetComponent<Rigidbody>().isKinematic=true;	
@@ -514,7 +514,7 @@ public class CarController : MonoBehaviour {
 		{
 			destinationcount=2;
 			destinationpoint2.GetComponent<MapMarker>().isActive = false;
-			car.transform.position=new Vector3(parkpos2.transform.position.x,parkpos2.transform.position.y,parkpos2.transform.position.z);
+			car.transform.position=parkpos2.transform.position;
 			car.transform.rotation=parkpos2.transform.rotation;
 			destinationpoint2.SetActive(false);
 			Destroy(destinationpoint2);
@@ -536,7 +536,7 @@ public class CarController : MonoBehaviour {
 			destinationcount = 2;
 			destinationpoint2.GetComponent<MapMarker> ().isActive = false;
 			newdummycar.SetActive (true);
-			newdummycar.transform.position = new Vector3 (parkpos2.transform.position.x, parkpos2.transform.position.y, parkpos2.transform.position.z);
+			newdummycar.transform.position = parkpos2.transform.position;
 			newdummycar.transform.rotation = parkpos2.transform.rotation;
 			destinationpoint2.SetActive (false);
 			Destroy (destinationpoint2);
@@ -591,7 +591,7 @@ public class CarController : MonoBehaviour {
 			HeroController.vehicletaken = 0;
 			destinationcount = 2;
 			destinationpoint2.GetComponent<MapMarker> ().isActive = false;
-			car.transform.position = new Vector3 (parkpos2.transform.position.x, parkpos2.transform.position.y, parkpos2.transform.position.z);
+			car.transform.position = parkpos2.transform.position;
 			car.transform.rotation = parkpos2.transform.rotation;
 			car.GetComponent<Rigidbody> ().isKinematic = true;	
 			destinationpoint2.SetActive (false);
@@ -614,7 +614,7 @@ public class CarController : MonoBehaviour {
 			HeroController.vehicletaken = 0;
 			destinationcount = 1;
 			dummygreencar.SetActive (true);
-			dummygreencar.transform.position = new Vector3 (parkpos.transform.position.x, parkpos.transform.position.y, parkpos.transform.position.z);
+			dummygreencar.transform.position = parkpos.transform.position;
 			dummygreencar.transform.rotation = parkpos.transform.rotation;
 			Destroy (destinationpoint);
 			carcontrols.SetActive (false);
@@ -653,7 +653,7 @@ public class CarController : MonoBehaviour {
 		{
 			HeroController.vehicletaken = 0;
 			destinationcount = 1;
-			car.transform.position = new Vector3 (parkpos.transform.position.x, parkpos.transform.position.y, parkpos.transform.position.z);
+			car.transform.position = parkpos.transform.position;
 			car.transform.rotation = parkpos.transform.rotation;
 			car.GetComponent<Rigidbody> ().isKinematic = true;	
 			Destroy (destinationpoint);

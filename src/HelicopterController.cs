@@ -59,11 +59,11 @@ public class HelicopterController : MonoBehaviour {
 
 
 		Vector3 forward = raycube.transform.TransformDirection(Vector3.forward*5);
-		Debug.DrawRay(raycube.transform.position+new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z),forward,Color.red);
+		Debug.DrawRay(raycube.transform.position+frontoffSets,forward,Color.red);
 
 		// Forward ray is cast only 2 units although the debug ray is drawn 5 units long, because
 		// the direction is scaled by 5 and Raycast normalizes it.
-		if(Physics.Raycast(raycube.transform.position+new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z),forward,out hit,2))
+		if(Physics.Raycast(raycube.transform.position+frontoffSets,forward,out hit,2))
 		{			
 
 			// Any tag outside this list counts as a crash, so a new harmless object in the scene
@@ -71,7 +71,7 @@ public class HelicopterController : MonoBehaviour {
 			if(hit.collider.tag != "ground" && hit.collider.tag != "heli" && hit.collider.tag != "Player" && hit.collider.tag != "destination")
 			{
 				print (hit.collider.name + " FrontRay Hit With");
-				GameObject particleeffect = (GameObject)Instantiate(blast, raycube.transform.position, raycube.transform.rotation);
+				Instantiate(blast, raycube.transform.position, raycube.transform.rotation);
 				StartCoroutine(levelfailed());
 
 			}
@@ -113,14 +113,14 @@ public class HelicopterController : MonoBehaviour {
 		}
 
 		Vector3 left = raycube.transform.TransformDirection(Vector3.left*2);
-		Debug.DrawRay(raycube.transform.position+new Vector3(leftoffSets.x,leftoffSets.y,leftoffSets.z),left,Color.red);
-		if(Physics.Raycast(raycube.transform.position+new Vector3(leftoffSets.x,leftoffSets.y,leftoffSets.z),left,out lefthit,2))
+		Debug.DrawRay(raycube.transform.position+leftoffSets,left,Color.red);
+		if(Physics.Raycast(raycube.transform.position+leftoffSets,left,out lefthit,2))
 		{			
 
 			if(lefthit.collider.tag != "ground" && lefthit.collider.tag != "heli" && lefthit.collider.tag != "Player" && lefthit.collider.tag != "destination")
 			{
 				print (lefthit.collider.name + " LeftRay Hit With");
-				GameObject particleeffect = (GameObject)Instantiate(blast, raycube.transform.position, raycube.transform.rotation);	
+				Instantiate(blast, raycube.transform.position, raycube.transform.rotation);	
 				StartCoroutine(levelfailed());
 			}
 			if(lefthit.collider.tag == "destination") 
@@ -155,15 +155,15 @@ public class HelicopterController : MonoBehaviour {
 
 
 		Vector3 right = raycube.transform.TransformDirection(Vector3.right*2);
-		Debug.DrawRay(raycube.transform.position+new Vector3(rightoffSets.x,rightoffSets.y,rightoffSets.z),right,Color.red);
-		if(Physics.Raycast(raycube.transform.position+new Vector3(rightoffSets.x,rightoffSets.y,rightoffSets.z),right,out righthit,2))
+		Debug.DrawRay(raycube.transform.position+rightoffSets,right,Color.red);
+		if(Physics.Raycast(raycube.transform.position+rightoffSets,right,out righthit,2))
 		{			
 
 			if(righthit.collider.tag != "ground" && righthit.collider.tag != "heli" && righthit.collider.tag != "Player" && righthit.collider.tag != "destination")
 				
 			{
 				print (righthit.collider.name + " RightRay Hit With");
-				GameObject particleeffect = (GameObject)Instantiate(blast, raycube.transform.position, raycube.transform.rotation);
+				Instantiate(blast, raycube.transform.position, raycube.transform.rotation);
 				StartCoroutine(levelfailed());
 			}
 			if(righthit.collider.tag == "destination") 
@@ -200,8 +200,8 @@ public class HelicopterController : MonoBehaviour {
 		// Down ray doubles as the landing check: hitting "ground" within 1 unit lets the player
 		// switch to the hero.
 		Vector3 down = raycube.transform.TransformDirection(Vector3.down*1);
-		Debug.DrawRay(raycube.transform.position+new Vector3(backoffSets.x,backoffSets.y,backoffSets.z),down,Color.red);
-		if(Physics.Raycast(raycube.transform.position+new Vector3(backoffSets.x,backoffSets.y,backoffSets.z),down,out backhit,1))
+		Debug.DrawRay(raycube.transform.position+backoffSets,down,Color.red);
+		if(Physics.Raycast(raycube.transform.position+backoffSets,down,out backhit,1))
 		{			
 
 			if(backhit.collider.tag == "ground")
@@ -245,7 +245,7 @@ public class HelicopterController : MonoBehaviour {
 			else
 			{
 				print (backhit.collider.name + " BackRay Hit With");
-				GameObject particleeffect = (GameObject)Instantiate(blast, raycube.transform.position, raycube.transform.rotation);
+				Instantiate(blast, raycube.transform.position, raycube.transform.rotation);
 				StartCoroutine(levelfailed());
 			}
 

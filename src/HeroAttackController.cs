@@ -64,11 +64,11 @@ public class HeroAttackController : MonoBehaviour {
 		}
 
 		Vector3 forward = raycube.transform.TransformDirection(Vector3.forward*1);
-		Debug.DrawRay(raycube.transform.position+new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z),forward,Color.red);
+		Debug.DrawRay(raycube.transform.position+frontoffSets,forward,Color.red);
 
 		// Reach is 1 unit; Enemy_1..3 are cleared when nothing tagged "Enemy" is in range, so a
 		// stale target is never kept.
-		if(Physics.Raycast(raycube.transform.position+new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z),forward,out hit,1)){
+		if(Physics.Raycast(raycube.transform.position+frontoffSets,forward,out hit,1)){
 			if(hit.collider.tag == "Enemy") {
 				Enemy_1 = hit.collider.gameObject;
 			} else {
@@ -81,8 +81,8 @@ public class HeroAttackController : MonoBehaviour {
 
 
 		Vector3 left = raycube.transform.TransformDirection(Vector3.left*1);
-		Debug.DrawRay(raycube.transform.position+new Vector3(leftoffSets.x,leftoffSets.y,leftoffSets.z),left,Color.red);
-		if(Physics.Raycast(raycube.transform.position+new Vector3(leftoffSets.x,leftoffSets.y,leftoffSets.z),left,out lefthit,1)){			
+		Debug.DrawRay(raycube.transform.position+leftoffSets,left,Color.red);
+		if(Physics.Raycast(raycube.transform.position+leftoffSets,left,out lefthit,1)){			
 			if(lefthit.collider.tag == "Enemy") {
 				Enemy_2 = lefthit.collider.gameObject;
 			} else {
@@ -94,8 +94,8 @@ public class HeroAttackController : MonoBehaviour {
 			
 
 		Vector3 rite = raycube.transform.TransformDirection(Vector3.right*1);
-		Debug.DrawRay(raycube.transform.position+new Vector3(riteoffSets.x,riteoffSets.y,riteoffSets.z),rite,Color.red);
-		if(Physics.Raycast(raycube.transform.position+new Vector3(riteoffSets.x,riteoffSets.y,riteoffSets.z),rite,out ritehit,1)){
+		Debug.DrawRay(raycube.transform.position+riteoffSets,rite,Color.red);
+		if(Physics.Raycast(raycube.transform.position+riteoffSets,rite,out ritehit,1)){
 			if(ritehit.collider.tag == "Enemy") {
 				Enemy_3 = ritehit.collider.gameObject;
 			} else {

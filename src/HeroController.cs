@@ -181,12 +181,12 @@ public class HeroController : MonoBehaviour
         print("Car Number = " + carcount);
 
         Vector3 forward = raycube.transform.TransformDirection(Vector3.forward);
-        Debug.DrawRay(raycube.transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), forward, Color.red);
+        Debug.DrawRay(raycube.transform.position + frontoffSets, forward, Color.red);
 
         // The probe is 1 unit long, cast forward from raycube and offset by frontoffSets. A
         // vehicle counts as in reach only while its collider is within that distance in front of
         // the hero.
-        if (Physics.Raycast(raycube.transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), forward, out hit, 1))
+        if (Physics.Raycast(raycube.transform.position + frontoffSets, forward, out hit, 1))
         {
             // Each branch below matches on the exact collider name. Renaming a vehicle in the
             // scene silently stops it from being enterable. carcount stores which vehicle
@@ -1660,9 +1660,7 @@ public class HeroController : MonoBehaviour
                 {
                     Destroy(hit.collider.gameObject);
 
-                    Vector3 dmgpos1 = new Vector3(hit.collider.transform.position.x, hit.collider.transform.position.y, hit.collider.transform.position.z);
-
-                    GameObject deadgunman1 = (GameObject)Instantiate(deadgunman, dmgpos1, hit.collider.transform.rotation);
+                    Instantiate(deadgunman, hit.collider.transform.position, hit.collider.transform.rotation);
 
                     gundestination.SetActive(true);
                 }
