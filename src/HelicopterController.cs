@@ -16,12 +16,12 @@ public class HelicopterController : MonoBehaviour {
 	Vector3 frontoffSets;
 	Vector3 leftoffSets;
 	Vector3 rightoffSets;
-	Vector3 backoffSets;
+	Vector3 downoffSets;
 
 	RaycastHit hit;
 	RaycastHit lefthit;
 	RaycastHit righthit;
-	RaycastHit backhit;
+	RaycastHit downhit;
 
 
 	public GameObject blast;
@@ -200,26 +200,26 @@ public class HelicopterController : MonoBehaviour {
 		// Down ray doubles as the landing check: hitting "ground" within 1 unit lets the player
 		// switch to the hero.
 		Vector3 down = raycube.transform.TransformDirection(Vector3.down*1);
-		Debug.DrawRay(raycube.transform.position+backoffSets,down,Color.red);
-		if(Physics.Raycast(raycube.transform.position+backoffSets,down,out backhit,1))
+		Debug.DrawRay(raycube.transform.position+downoffSets,down,Color.red);
+		if(Physics.Raycast(raycube.transform.position+downoffSets,down,out downhit,1))
 		{			
 
-			if(backhit.collider.tag == "ground")
+			if(downhit.collider.tag == "ground")
 			{
 				print ("hittingground");
 				HeroController.helionground = false;
 				helicoptertopersonbtn.SetActive(true);
 			}
-			else if(backhit.collider.tag == "HeliCop")
+			else if(downhit.collider.tag == "HeliCop")
 			{
 				HeroController.helionground = false;
 				helicoptertopersonbtn.SetActive(false);
 			}
-			else if(backhit.collider.tag == "destination")
+			else if(downhit.collider.tag == "destination")
 			{
 				if(Application.loadedLevel == 16)
 				{
-					Destroy(backhit.collider.gameObject);
+					Destroy(downhit.collider.gameObject);
 					newhelidummy.SetActive(true);
 					HeroController.vehicletaken = 0;
 					GameObject.FindWithTag("maincamera2").SendMessageUpwards("SetTar2");
@@ -244,7 +244,7 @@ public class HelicopterController : MonoBehaviour {
 			}
 			else
 			{
-				print (backhit.collider.name + " BackRay Hit With");
+				print (downhit.collider.name + " BackRay Hit With");
 				Instantiate(blast, raycube.transform.position, raycube.transform.rotation);
 				StartCoroutine(levelfailed());
 			}

@@ -9,10 +9,10 @@ public class HeroAttackController : MonoBehaviour {
 
 	RaycastHit hit;
 	RaycastHit lefthit;
-	RaycastHit ritehit;
+	RaycastHit righthit;
 	Vector3 frontoffSets;
 	Vector3 leftoffSets;
-	Vector3 riteoffSets;
+	Vector3 rightoffSets;
 	Ray ray;
 
 	public GameObject raycube;
@@ -93,11 +93,11 @@ public class HeroAttackController : MonoBehaviour {
 		}
 			
 
-		Vector3 rite = raycube.transform.TransformDirection(Vector3.right*1);
-		Debug.DrawRay(raycube.transform.position+riteoffSets,rite,Color.red);
-		if(Physics.Raycast(raycube.transform.position+riteoffSets,rite,out ritehit,1)){
-			if(ritehit.collider.tag == "Enemy") {
-				Enemy_3 = ritehit.collider.gameObject;
+		Vector3 right = raycube.transform.TransformDirection(Vector3.right*1);
+		Debug.DrawRay(raycube.transform.position+rightoffSets,right,Color.red);
+		if(Physics.Raycast(raycube.transform.position+rightoffSets,right,out righthit,1)){
+			if(righthit.collider.tag == "Enemy") {
+				Enemy_3 = righthit.collider.gameObject;
 			} else {
 				Enemy_3 = null;
 			}

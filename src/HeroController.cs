@@ -490,8 +490,8 @@ public class HeroController : MonoBehaviour
                     }
 
 
-                    GameObject hitnew = (GameObject)Instantiate(bloodparticles, new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z), transform.rotation);
-                    Destroy(hitnew, 1f * Time.deltaTime);
+                    GameObject blood = (GameObject)Instantiate(bloodparticles, new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z), transform.rotation);
+                    Destroy(blood, 1f * Time.deltaTime);
 
                     enemy.transform.GetChild(1).GetComponent<AudioSource>().enabled = true;
                     GetComponent<Animator>().SetBool("isidle", false);
@@ -1633,9 +1633,9 @@ public class HeroController : MonoBehaviour
                 // comes from the enemy's own prefab reference and is removed after 1 s.
                 hit.gameObject.GetComponent<EnemyController>().enemylifecount--;
 
-                GameObject saurtonhit = (GameObject)Instantiate(hit.gameObject.GetComponent<EnemyController>().bloodparticles, new Vector3(hit.transform.position.x, hit.transform.position.y + 1f, hit.transform.position.z), hit.transform.rotation);
+                GameObject blood = (GameObject)Instantiate(hit.gameObject.GetComponent<EnemyController>().bloodparticles, new Vector3(hit.transform.position.x, hit.transform.position.y + 1f, hit.transform.position.z), hit.transform.rotation);
 
-                Destroy(saurtonhit, 1);
+                Destroy(blood, 1);
             }
         }
 
@@ -1651,9 +1651,9 @@ public class HeroController : MonoBehaviour
                 hit.collider.gameObject.GetComponent<Animator>().Play("hit");
                 hit.gameObject.GetComponent<AudioSource>().PlayOneShot(hitsound);
 
-                GameObject hitemegc = (GameObject)Instantiate(bloodparticles, new Vector3(hit.collider.transform.position.x, hit.collider.transform.position.y + 1f, hit.collider.transform.position.z), hit.collider.transform.rotation);
+                GameObject blood = (GameObject)Instantiate(bloodparticles, new Vector3(hit.collider.transform.position.x, hit.collider.transform.position.y + 1f, hit.collider.transform.position.z), hit.collider.transform.rotation);
 
-                Destroy(hitemegc, 0.5f);
+                Destroy(blood, 0.5f);
 
 
                 if (gunmanlife <= 0)
