@@ -98,11 +98,11 @@ public class BoxingAndCameraTests
 		Frames.Run (0.04f);
 		for (int n = 1; n <= 15; n++) {
 			HeroController.carcount = n;
-			Frames.Run (0.02f);
+			Frames.Run (Frames.Step);
 			Assert.Same (level.Named (Level.vehicleFields [n]).transform, orbit.target);
 		}
 		HeroController.carcount = 16;
-		Frames.Run (0.02f);
+		Frames.Run (Frames.Step);
 		Assert.Same (level.Named ("policecar4").transform, orbit.target);
 	}
 
@@ -120,10 +120,10 @@ public class BoxingAndCameraTests
 		Frames.Run (4f);
 		Assert.Equal (42, camera.transform.position.z, 1);
 		Assert.Equal (3.5f, camera.transform.position.y, 1);
-		Assert.Equal (50, camera.GetComponent<Camera> ().fieldOfView, 3);
+		Assert.Equal (chase.minimumFOV, camera.GetComponent<Camera> ().fieldOfView, 3);
 		body.velocity = new Vector3 (50, 0, 0);
 		Frames.Run (4f);
-		Assert.Equal (70, camera.GetComponent<Camera> ().fieldOfView, 3);
+		Assert.Equal (chase.maximumFOV, camera.GetComponent<Camera> ().fieldOfView, 3);
 		Assert.Equal (chase.maximumTilt, camera.transform.eulerAngles.z, 1);
 		body.velocity = new Vector3 (0, 0, -5);
 		Frames.Run (4f);
